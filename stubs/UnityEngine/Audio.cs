@@ -1,0 +1,25 @@
+// Stand-in for the Unity engine: audio mixers keep the values set on them; nothing sounds.
+using System.Collections.Generic;
+
+namespace UnityEngine.Audio
+{
+    public class AudioMixer : Object
+    {
+        readonly Dictionary<string, float> values = new Dictionary<string, float>();
+
+        public bool SetFloat(string name, float value)
+        {
+            values[name] = value;
+            return true;
+        }
+
+        public bool GetFloat(string name, out float value)
+        {
+            return values.TryGetValue(name, out value);
+        }
+    }
+
+    public class AudioMixerGroup : Object
+    {
+    }
+}
