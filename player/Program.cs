@@ -116,8 +116,8 @@ public static class Program
         Console.WriteLine("commands: Type.Method [value], key Y|N|Escape, wait SECONDS, activate NAME, help, quit");
         foreach (Type type in Scripts().Select(b => b.GetType()).Distinct())
             foreach (MethodInfo method in type.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
-                if (!method.IsSpecialName)
-                    Console.WriteLine("  " + type.Name + "." + method.Name + string.Concat(method.GetParameters().Select(p => " <" + p.ParameterType.Name + ">")));
+                if (!method.IsSpecialName && method.ReturnType == typeof(void) && method.GetParameters().Length <= 1)
+                    Console.WriteLine("  " + type.Name + "." + method.Name + string.Concat(method.GetParameters().Select(p => " <" + p.Name + ">")));
     }
 
     // Prints the engine's lines, then every text that changed since it was last printed.
