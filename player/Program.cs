@@ -42,21 +42,28 @@ public static class Program
     {
         string[] words = line.Trim().Split(' ', 2);
         string value = words.Length > 1 ? words[1].Trim() : null;
-        if (words[0] == "wait")
+        try
         {
-            Engine.Wait(float.Parse(value, CultureInfo.InvariantCulture));
-            return;
+            if (words[0] == "wait")
+            {
+                Engine.Wait(float.Parse(value, CultureInfo.InvariantCulture));
+                return;
+            }
+            if (words[0] == "key")
+                Engine.Press(Enum.Parse<KeyCode>(value, true));
+            else if (words[0] == "activate")
+                Activate(value);
+            else if (words[0] == "help")
+                Help();
+            else if (words[0].Contains('.'))
+                Call(words[0], value);
+            else if (words[0] != "")
+                Console.WriteLine("unknown command: " + words[0] + " (help lists the commands)");
         }
-        if (words[0] == "key")
-            Engine.Press(Enum.Parse<KeyCode>(value, true));
-        else if (words[0] == "activate")
-            Activate(value);
-        else if (words[0] == "help")
-            Help();
-        else if (words[0].Contains('.'))
-            Call(words[0], value);
-        else if (words[0] != "")
-            Console.WriteLine("unknown command: " + words[0] + " (help lists the commands)");
+        catch (Exception e) when (e is FormatException || e is ArgumentException || e is InvalidCastException || e is OverflowException)
+        {
+            Console.WriteLine("cannot read the value in: " + line.Trim());
+        }
         Engine.Frame();
     }
 
@@ -121,7 +128,7 @@ public static class Program
     }
 
     // Prints the engine's lines, then every text that changed since it was last printed.
-    public static void Print()
+    static void Print()
     {
         foreach (string line in Engine.output)
             Console.WriteLine(line);

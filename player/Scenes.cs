@@ -33,7 +33,7 @@ public static class Scenes
     };
 
     // The names the scripts give another script's object.
-    public static readonly Dictionary<string, Type> aliases = new Dictionary<string, Type>(StringComparer.OrdinalIgnoreCase)
+    static readonly Dictionary<string, Type> aliases = new Dictionary<string, Type>(StringComparer.OrdinalIgnoreCase)
     {
         { "limo", typeof(Item1) }, { "bakery", typeof(Item2) }, { "mine", typeof(Item3) }, { "bank", typeof(Item4) },
         { "hospital", typeof(Item5) }, { "factory", typeof(Item6) }, { "tower", typeof(Item7) }, { "akw", typeof(Item8) },

@@ -11,7 +11,7 @@ namespace UnityEngine
 {
     public static class Engine
     {
-        public const double frameTime = 0.02;
+        const double frameTime = 0.02;
         const double epsilon = 1e-6;
         internal const string keptScene = "DontDestroyOnLoad";
 
@@ -23,8 +23,8 @@ namespace UnityEngine
         public static readonly List<GameObject> objects = new List<GameObject>();
         public static readonly List<string> output = new List<string>();
         public static bool quit;
-        public static int frame;
-        public static double time => frame * frameTime;
+        static int frame;
+        internal static double time => frame * frameTime;
 
         internal static string loadingScene;
         internal static string activeScene = "";

@@ -54,11 +54,6 @@ namespace UnityEngine
         {
             return id;
         }
-
-        public override string ToString()
-        {
-            return name;
-        }
     }
 
     public class GameObject : Object
