@@ -32,7 +32,6 @@ public static class Program
             Application.persistentDataPath = dataPath;
         Engine.buildOrder = Scenes.buildOrder;
         Engine.buildScene = Scenes.Build;
-        shown = new Dictionary<Text, string>();
         UnityEngine.SceneManagement.SceneManager.LoadScene(0);
         Engine.Frame();
     }

@@ -8,7 +8,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Each test starts the game as the start does, with PlayerPrefs and saves in a folder of its own.
-public abstract class Play
+public abstract class Play : IDisposable
 {
     protected readonly string dataPath = Path.Combine(Path.GetTempPath(), "flufftopia-tests", Guid.NewGuid().ToString());
 
@@ -16,6 +16,12 @@ public abstract class Play
     {
         Program.Boot(dataPath);
         UnityEngine.Random.InitState(7);
+    }
+
+    public void Dispose()
+    {
+        if (Directory.Exists(dataPath))
+            Directory.Delete(dataPath, true);
     }
 
     // Typed commands as a player gives them; no script may throw on the way.
