@@ -140,11 +140,6 @@ namespace UnityEngine
     public class Collider2D : Behaviour
     {
         public bool isTrigger;
-
-        internal virtual bool Overlaps(Collider2D other)
-        {
-            return false;
-        }
     }
 
     // The box's centre is its object's position.
@@ -152,10 +147,8 @@ namespace UnityEngine
     {
         public Vector2 size;
 
-        internal override bool Overlaps(Collider2D other)
+        internal bool Overlaps(BoxCollider2D box)
         {
-            if (!(other is BoxCollider2D box))
-                return false;
             Vector3 a = transform.position, b = box.transform.position;
             return Math.Abs(a.x - b.x) * 2 < size.x + box.size.x && Math.Abs(a.y - b.y) * 2 < size.y + box.size.y;
         }

@@ -34,7 +34,7 @@ namespace UnityEngine
         internal static readonly List<(string name, LoadSceneMode mode)> loads = new List<(string, LoadSceneMode)>();
         static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
-        static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
+        static HashSet<(BoxCollider2D, BoxCollider2D)> touching = new HashSet<(BoxCollider2D, BoxCollider2D)>();
 
         internal class Invocation
         {
@@ -243,16 +243,16 @@ namespace UnityEngine
         // Compares the 2D boxes after a frame and tells the trigger's behaviours where an overlap starts or ends.
         static void Triggers()
         {
-            List<Collider2D> boxes = objects.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<Collider2D>())
+            List<BoxCollider2D> boxes = objects.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<BoxCollider2D>())
                 .Where(c => c.enabled).OrderBy(c => c.id).ToList();
-            HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)>();
+            HashSet<(BoxCollider2D, BoxCollider2D)> now = new HashSet<(BoxCollider2D, BoxCollider2D)>();
             for (int i = 0; i < boxes.Count; i++)
                 for (int j = i + 1; j < boxes.Count; j++)
                     if ((boxes[i].isTrigger || boxes[j].isTrigger) && boxes[i].Overlaps(boxes[j]))
                         now.Add((boxes[i], boxes[j]));
-            foreach ((Collider2D a, Collider2D b) pair in now.Except(touching))
+            foreach ((BoxCollider2D a, BoxCollider2D b) pair in now.Except(touching))
                 Send(pair.a, pair.b, "OnTriggerEnter2D");
-            foreach ((Collider2D a, Collider2D b) pair in touching.Except(now))
+            foreach ((BoxCollider2D a, BoxCollider2D b) pair in touching.Except(now))
                 Send(pair.a, pair.b, "OnTriggerExit2D");
             touching = now;
         }
