@@ -10,7 +10,8 @@ using UnityEngine.UI;
 // takes typed commands and prints what changed.
 public static class Program
 {
-    static Dictionary<Text, string> shown = new Dictionary<Text, string>();
+    static Dictionary<Component, string> shown = new Dictionary<Component, string>();
+    static Dictionary<GameObject, bool> active = new Dictionary<GameObject, bool>();
 
     public static void Main(string[] args)
     {
@@ -96,6 +97,12 @@ public static class Program
             Console.WriteLine(names[0] + " is not active");
             return;
         }
+        Button button = target.GetComponent<Button>();
+        if (button != null && (!button.enabled || !button.interactable))
+        {
+            Console.WriteLine(names[0] + " cannot be clicked now");
+            return;
+        }
         ParameterInfo[] parameters = method.GetParameters();
         object[] args = parameters.Select(p => Convert(value, p.ParameterType)).ToArray();
         try
@@ -126,19 +133,37 @@ public static class Program
                     Console.WriteLine("  " + type.Name + "." + method.Name + string.Concat(method.GetParameters().Select(p => " <" + p.Name + ">")));
     }
 
-    // Prints the engine's lines, then every text that changed since it was last printed.
+    // Prints the engine's lines, then each object switched on or off and every text and picture that
+    // changed since it was last printed. Objects a scene load makes or removes go with its scene line.
     static void Print()
     {
+        bool loaded = Engine.output.Any(line => line.StartsWith("scene: "));
         foreach (string line in Engine.output)
             Console.WriteLine(line);
         Engine.output.Clear();
-        Dictionary<Text, string> now = new Dictionary<Text, string>();
-        foreach (Text text in Engine.objects.SelectMany(o => o.GetComponents<Text>()))
+        Dictionary<Component, string> now = new Dictionary<Component, string>();
+        Dictionary<GameObject, bool> nowActive = new Dictionary<GameObject, bool>();
+        foreach (GameObject obj in Engine.objects)
         {
-            now[text] = text.text ?? "";
-            if (now[text] != (shown.TryGetValue(text, out string before) ? before : ""))
-                Console.WriteLine(text.gameObject.name + ": " + now[text]);
+            nowActive[obj] = obj.activeSelf;
+            if (active.TryGetValue(obj, out bool was) && was != obj.activeSelf)
+                Console.WriteLine((obj.activeSelf ? "shown: " : "hidden: ") + obj.name);
+            foreach (Text text in obj.GetComponents<Text>())
+                Changed(text, text.text ?? "", "", now);
+            foreach (Image image in obj.GetComponents<Image>())
+                Changed(image, image.sprite?.name ?? "", "picture ", now);
         }
+        if (!loaded)
+            foreach (GameObject obj in active.Keys.Where(o => active[o] && !nowActive.ContainsKey(o)))
+                Console.WriteLine("hidden: " + obj.name);
         shown = now;
+        active = nowActive;
+    }
+
+    static void Changed(Component component, string value, string prefix, Dictionary<Component, string> now)
+    {
+        now[component] = value;
+        if (value != (shown.TryGetValue(component, out string before) ? before : ""))
+            Console.WriteLine(component.gameObject.name + ": " + prefix + value);
     }
 }

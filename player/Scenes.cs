@@ -47,12 +47,21 @@ public static class Scenes
         { "fireworks", typeof(Firework) }, { "sun", typeof(SunScript) }, { "altShopWindow", typeof(PuzzleWin) }
     };
 
-    static readonly Type[] inactive =
+    // The objects that scripts switch on later: those of scripts, and the plain ones. Not hostObj, which Event7 hides first.
+    static readonly string[] inactive =
     {
-        typeof(Item1), typeof(Item2), typeof(Item3), typeof(Item4), typeof(Item5), typeof(Item6), typeof(Item7),
-        typeof(Item8), typeof(Event1), typeof(Event2), typeof(Event3), typeof(Event4), typeof(Event5), typeof(Event6),
-        typeof(Event7), typeof(Event8), typeof(EventA), typeof(InputField), typeof(SilverFluff), typeof(Firework),
-        typeof(WinObjScript), typeof(PuzzleWin), typeof(Switches), typeof(EndUIChange), typeof(SystemUI)
+        "Item1", "Item2", "Item3", "Item4", "Item5", "Item6", "Item7", "Item8", "Event1", "Event2", "Event3", "Event4",
+        "Event5", "Event6", "Event7", "Event8", "EventA", "InputField", "SilverFluff", "Firework", "WinObjScript",
+        "PuzzleWin", "Switches", "EndUIChange", "SystemUI",
+        "buybutton1", "buybutton2", "buybutton3", "buybutton4", "buybutton5", "buybutton6", "buybutton7", "buybutton8",
+        "button1", "button2", "button3", "button4", "button5", "button6", "button7", "button8", "button9", "button10",
+        "button11", "button12", "button13", "button14", "button15", "button16", "button17", "button18", "button19",
+        "button20", "shopButtonUpgrade", "shopButtonUpgrade2", "einblendung", "shopWindow", "escWindow", "eis", "text",
+        "winStateObj", "panel", "inputObj", "loadingBar", "black", "countdown", "doc1", "rauschObj", "changedMusic",
+        "sun3", "fw1", "fw2", "fw3", "fw4", "fw5", "fw6", "navigation", "content", "conPic", "conDoc", "conMsg", "conSet",
+        "messagePasswordPanel", "message2button", "message3button", "newMessage", "happyFile", "happyPasswordObj",
+        "happyPuzzle", "Fluff1", "Fluff2", "Fluff3", "Fluff4", "Fluff5", "inputManagerObject", "messageObj",
+        "rainbowObj", "hatObj"
     };
 
     // Fields that each script has of its own, named like Item2.gpsText.
@@ -74,9 +83,12 @@ public static class Scenes
         List<MonoBehaviour> behaviours = scripts[scene].Select(type => (MonoBehaviour)Named(type.Name).AddComponent(type)).ToList();
         foreach (MonoBehaviour behaviour in behaviours)
             Wire(behaviour, behaviours);
-        foreach (MonoBehaviour behaviour in behaviours)
-            if (inactive.Contains(behaviour.GetType()))
-                behaviour.gameObject.SetActive(false);
+        // PuzzleWin sits on the other shop window, the one it closes.
+        foreach (PuzzleWin win in behaviours.OfType<PuzzleWin>())
+            win.shopWindow = win.gameObject;
+        foreach (string name in inactive)
+            if (named.TryGetValue(name, out GameObject obj))
+                obj.SetActive(false);
     }
 
     static void Wire(MonoBehaviour behaviour, List<MonoBehaviour> behaviours)

@@ -36,8 +36,6 @@ public class EconomyTests : Play
     public void BuildingsAreBoughtAtTheirCostAndBuyButtonsAppearAtThresholds()
     {
         Click click = Story();
-        Obj("buybutton1").SetActive(false);
-        Obj("buybutton2").SetActive(false);
         Run("UnlockManager.PurchasedItem1");
         Assert.False(Get<UnlockManager>().purchased1);
         Run("Click.Clicked");
@@ -128,8 +126,6 @@ public class EconomyTests : Play
         Workers workers = Get<Workers>();
         workers.cost = 10;
         Run("wait 0.02");
-        Obj("shopButtonUpgrade").SetActive(false);
-        Obj("shopButtonUpgrade2").SetActive(false);
         Repeat("Workers.BuyWorker", 20);
         Assert.True(Obj("shopButtonUpgrade").activeSelf);
         Run("Workers.buyWorkerUpgrade", "Workers.BuyWorker");
@@ -242,8 +238,7 @@ public class EconomyTests : Play
     public void ShopUpgradesAppearWithANoticeAndUpgradeTenWinsTheGame()
     {
         Click click = Story(1e8f);
-        Obj("button1").SetActive(false);
-        Obj("einblendung").SetActive(false);
+        Assert.False(Obj("button1").activeSelf);
         Run("UnlockManager.PurchasedItem1");
         Get<Item1>().workersCount = 20;
         Run("wait 0.02");
@@ -255,8 +250,6 @@ public class EconomyTests : Play
         Assert.True(Get<ShopManager>().purchased1);
         Assert.False(Obj("button1").activeSelf);
 
-        Obj("eis").SetActive(false);
-        Obj("text").SetActive(false);
         Run("ShopManager.PurchasedUpgrade10", "wait 2.1");
         Assert.True(Obj("eis").activeSelf);
         Run("wait 3");
@@ -275,6 +268,7 @@ public class EconomyTests : Play
         for (int i = 1; i <= 20; i++)
         {
             float cost = (float)typeof(ShopManager).GetField("cost" + i).GetValue(shop);
+            Obj("button" + i).SetActive(true);
             click.gold = cost - 1;
             typeof(ShopManager).GetMethod("PurchasedUpgrade" + i).Invoke(shop, null);
             Assert.True(Obj("button" + i).activeSelf);
@@ -292,8 +286,6 @@ public class EconomyTests : Play
         Story();
         ShopManager shop = Get<ShopManager>();
         UnlockManager unlock = Get<UnlockManager>();
-        for (int i = 1; i <= 20; i++)
-            Obj("button" + i).SetActive(false);
         string Shown()
         {
             Run("wait 0.02");

@@ -10,8 +10,6 @@ public class EndingTests : Play
     public void SwitchPanelWantsSafetyOffTheRightCodeAndEmergencyThenThePassword()
     {
         Story();
-        Obj("inputObj").SetActive(false);
-        Obj("loadingBar").SetActive(false);
         Run("activate Switches");
         Assert.False(Obj("event1").activeSelf);
         Run("wait 5");
@@ -82,8 +80,7 @@ public class EndingTests : Play
     public void GameUiBreaksDownAndTheMusicChanges()
     {
         Story();
-        foreach (string name in new[] { "black", "countdown", "doc1", "changedMusic" })
-            Obj(name).SetActive(false);
+        Assert.False(Obj("changedMusic").activeSelf);
         GameMusicScript music = Get<GameMusicScript>();
         Run("activate EndUIChange");
         foreach (string name in new[] { "buildings", "click", "shop", "escObj", "sun", "silverFluff", "event1" })
@@ -105,8 +102,6 @@ public class EndingTests : Play
     public void MainframeOpensHappysPuzzleWithHisPasswordAndItsSquaresBringMessageThree()
     {
         Story();
-        foreach (string name in new[] { "navigation", "content", "conMsg", "happyFile", "happyPasswordObj", "happyPuzzle", "message3button" })
-            Obj(name).SetActive(false);
         SystemUI system = Get<SystemUI>();
         Run("activate SystemUI", "wait 2");
         Assert.True(Obj("navigation").activeSelf);
@@ -181,7 +176,6 @@ public class EndingTests : Play
         Click click = Story();
         for (int i = 1; i <= eventsPlayed; i++)
             typeof(EventManagerNew).GetField("event" + i + "played").SetValue(Get<EventManagerNew>(), true);
-        Obj("messageObj").SetActive(false);
         Obj("silverFluff").SetActive(true);
         Run("SilverFluff.SilverFluffClick");
         int bonus = Get<SilverFluff>().bonus;
@@ -190,6 +184,8 @@ public class EndingTests : Play
         Assert.Equal("The Silver Fluff gifts you \n" + bonus + "\n Fluffcoins!", Text("message"));
         Assert.True(Obj("messageObj").activeSelf);
         Assert.False(Obj("silverFluff").GetComponent<Image>().enabled);
+        Run("SilverFluff.SilverFluffClick");
+        Assert.Equal(bonus, click.gold);
         Run("wait 5");
         Assert.False(Obj("messageObj").activeSelf);
         Assert.False(Obj("silverFluff").activeSelf);

@@ -121,6 +121,8 @@ public class StoryTests : Play
         Repeat("Item1.HireWorker", 3);
         Repeat("Item2.HireWorker", 7);
         Assert.StartsWith("Well done!", Text("hostText"));
+        Run("Shopbuttonscript.OpenWindow");
+        Assert.False(Obj("shopWindow").activeSelf);
         Run("wait 14.1");
         Assert.True(Obj("inputPanel").activeSelf);
         Assert.Equal("The password is \n22ee.", Text("hostText"));
@@ -189,11 +191,11 @@ public class StoryTests : Play
     }
 
     [Fact]
-    public void CoveringPuzzleWinsFourSquaresShowsTheWinAndClosesTheShop()
+    public void CoveringPuzzleWinsFourSquaresShowsTheWinAndClosesTheOtherShopWindow()
     {
-        Story();
-        Obj("winStateObj").SetActive(false);
-        Run("activate altShopWindow");
+        ToPassword();
+        Run("InputField.Input 22ee", "wait 0.1");
+        Assert.True(Obj("altShopWindow").activeSelf);
         Box("PuzzleMovementDark", 109, -220, 100, 100);
         Box("PuzzleMovementLight", 0, 110, 300, 100);
         Box("PuzzleWin.panel1", 109, 0, 50, 50);
@@ -204,8 +206,8 @@ public class StoryTests : Play
         Assert.False(Get<PuzzleWin>().winState);
         Run("PuzzleMovementLight.MoveDown", "wait 1.02");
         Assert.True(Obj("winStateObj").activeSelf);
-        Assert.True(Obj("shopWindow").activeSelf);
+        Assert.True(Obj("altShopWindow").activeSelf);
         Run("wait 1");
-        Assert.False(Obj("shopWindow").activeSelf);
+        Assert.False(Obj("altShopWindow").activeSelf);
     }
 }

@@ -102,15 +102,15 @@ namespace UnityEngine
             routines.RemoveAll(r => r.stopped);
             Triggers();
             Input.down.Clear();
+            foreach ((string name, LoadSceneMode mode) load in loads.ToArray())
+                Load(load.name, load.mode);
+            loads.Clear();
             foreach ((Object obj, double at) d in destroys.ToArray())
                 if (time >= d.at - epsilon)
                 {
                     destroys.Remove(d);
                     DestroyNow(d.obj);
                 }
-            foreach ((string name, LoadSceneMode mode) load in loads.ToArray())
-                Load(load.name, load.mode);
-            loads.Clear();
         }
 
         static bool Running(MonoBehaviour b)
