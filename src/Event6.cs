@@ -34,11 +34,11 @@ public class Event6 : MonoBehaviour
             StartCoroutine(YesNo1());
             yesnoStarted = true;
         }
-        if (Input.GetKeyDown(KeyCode.Y))
+        if (Input.GetKeyDown(KeyCode.Y) && text1over)
         {
             inputY = true;
         }
-        if (Input.GetKeyDown(KeyCode.N))
+        if (Input.GetKeyDown(KeyCode.N) && text1over)
         {
             inputN = true;
         }
@@ -68,6 +68,7 @@ public class Event6 : MonoBehaviour
                 yield return new WaitForSeconds(7f);
                 eventMan.GetComponent<EventManagerNew>().startEventA = true;
                 this.gameObject.SetActive(false);
+                yield break;
             }         
             if (inputN)
             {

@@ -22,6 +22,8 @@ public class EndingTests : Play
         }
         Assert.True(Obj("inputObj").activeSelf);
         Assert.StartsWith("Thanks! The only thing left to do for you is to fill in the password", Text("hostText"));
+        Run("Switches.Input 3712");
+        Assert.True(Obj("timer").activeSelf);
         Run("Switches.Input 22ee");
         Assert.False(Obj("timer").activeSelf);
         Run("wait 1.9");
@@ -203,9 +205,9 @@ public class EndingTests : Play
         Run("UnlockManager.PurchasedItem3");
         Assert.StartsWith("Super, du hast die Mine gebaut", Text("startText"));
 
-        Run("key Y", "UnlockManager.PurchasedItem6", "wait 10.04");
+        Run("UnlockManager.PurchasedItem6", "wait 10.14");
         Assert.EndsWith("Drücke auf Y, wenn es in Ordnung ist, sonst drücke auf N.", Text("startText"));
-        Run("wait 0.1");
+        Run("key Y", "wait 0.1");
         Assert.Equal("Danke. Ich brauche deine Hilfe. Du musst etwas für mich tun.", Text("startText"));
         Run("wait 17.1");
         Assert.StartsWith("Stelle bitte in folgender Reihenfolge neue Arbeiter", Text("startText"));
@@ -216,6 +218,7 @@ public class EndingTests : Play
         Assert.Equal("Das Passwort lautet A4E2.", Text("startText"));
         Run("InputField.Input A4E2", "wait 5.2");
         Assert.False(Obj("shopWindow").activeSelf);
+        Assert.Equal("Anscheinend kann ich dir nicht vertrauen.", Text("startText"));
         Assert.True(File.Exists(Path.Combine(dataPath, "playerInfo.dat")));
         Run("wait 10");
         Assert.False(File.Exists(Path.Combine(dataPath, "playerInfo.dat")));
@@ -226,12 +229,20 @@ public class EndingTests : Play
     public void GermanHostTakesNoAtTheFactoryAndBringsSweetyAtTheTower()
     {
         Story(1e7f);
-        Run("key N", "UnlockManager.PurchasedItem6", "wait 10.2");
+        Run("UnlockManager.PurchasedItem6", "wait 10.14", "key N", "wait 0.1");
         Assert.Equal("Okay, tut mir leid, ich wollte dich nicht belästigen.", Text("startText"));
         Run("UnlockManager.PurchasedItem7", "wait 12.2", "key N", "wait 28.2");
         Assert.Equal("hostSprite2", Sprite("hostObject"));
         Assert.StartsWith("Hi! Die Störung tut mir leid.", Text("startText"));
         Run("wait 10");
         Assert.True(Obj("buyButton8").GetComponent<Button>().interactable);
+        // The plant's four texts, each for its 10 s, with no random text between them.
+        Run("UnlockManager.PurchasedItem8");
+        foreach (string said in new[] { "Das Kraftwerk bietet", "Es dauert nicht mehr lange", "Das ist so ein spaßiger Ort", "Du hast im Shop aber" })
+        {
+            Run("wait 9.9");
+            Assert.StartsWith(said, Text("startText"));
+            Run("wait 0.1");
+        }
     }
 }

@@ -52,6 +52,7 @@ public class EventManager : MonoBehaviour
     IEnumerator event2;
     IEnumerator event3;
     IEnumerator event3x1;
+    IEnumerator randomText1;
 
     void Start()
     {
@@ -60,16 +61,17 @@ public class EventManager : MonoBehaviour
         event2 = Event2();
         event3 = Event3();
         event3x1 = Event3x1();
+        randomText1 = RandomText1();
     }
 
     void Update()
     {
-        if (Input.GetKeyDown(KeyCode.Y))
+        if (Input.GetKeyDown(KeyCode.Y) && inputManagerObject.activeSelf)
         {
             inputY = true;
         }
 
-        if (Input.GetKeyDown(KeyCode.N))
+        if (Input.GetKeyDown(KeyCode.N) && inputManagerObject.activeSelf)
         {
             inputN = true;
         }
@@ -84,7 +86,7 @@ public class EventManager : MonoBehaviour
         if (endText2 && !startRandom1)
         {
             StopAllCoroutines();
-            StartCoroutine(RandomText1());
+            StartCoroutine(randomText1);
             startRandom1= true;
         }
 
@@ -202,7 +204,7 @@ public class EventManager : MonoBehaviour
         yield return new WaitForSeconds(10);
         startText.text = "Jetzt sollte alles funktionieren, tut mir leid, das System ist noch nicht perfekt.";
         yield return new WaitForSeconds(15);
-        StartCoroutine(RandomText1());
+        StartCoroutine(randomText1);
     }
 
     IEnumerator UnlockMine()
@@ -212,7 +214,7 @@ public class EventManager : MonoBehaviour
         yield return new WaitForSeconds(10);
         startText.text = "Mit jedem Minenarbeiter erhöht sich übrigens auch der Wert, den du pro Klick bekommst! Praktisch, nicht wahr?";
         yield return new WaitForSeconds(10);
-        StartCoroutine(RandomText1());
+        StartCoroutine(randomText1);
     }
 
     IEnumerator UnlockHospital()
@@ -220,7 +222,7 @@ public class EventManager : MonoBehaviour
         StopCoroutine(RandomText1());
         startText.text = "Das Krankenhaus produziert zwar keine Fluffcoins, dafür werden hier aber hin und wieder neue Arbeiter in die Welt geflauscht!";
         yield return new WaitForSeconds(10);
-        StartCoroutine(RandomText1());
+        StartCoroutine(randomText1);
 
     }
 
@@ -229,7 +231,7 @@ public class EventManager : MonoBehaviour
         StopCoroutine(RandomText1());
         startText.text = "Die Bank profitiert von jedem Arbeiter, ganz egal wo er arbeitet!";
         yield return new WaitForSeconds(10);
-        StartCoroutine(RandomText1());
+        StartCoroutine(randomText1);
 
     }
 
@@ -244,7 +246,7 @@ public class EventManager : MonoBehaviour
 
         yield return new WaitForSeconds(0.1f);
         inputManagerObject.SetActive(true);
-        StartCoroutine(Event1());
+        StartCoroutine(event1);
         StopCoroutine(UnlockFactory());
         
     }
@@ -259,7 +261,7 @@ public class EventManager : MonoBehaviour
 
         if (y1)
         {
-            StartCoroutine(RandomText1());
+            StartCoroutine(randomText1);
         }
 
         if (n1 || !y1 && !n1)
@@ -268,7 +270,7 @@ public class EventManager : MonoBehaviour
             yield return new WaitForSeconds(0.1f);
             buyButton8.interactable = false;
             inputManagerObject.SetActive(true);
-            StartCoroutine(Event2());
+            StartCoroutine(event2);
             StopCoroutine(UnlockTower());
         }
 
@@ -280,7 +282,7 @@ public class EventManager : MonoBehaviour
 
     IEnumerator UnlockAKW()
     {
-        StopCoroutine(RandomText1());
+        StopCoroutine(randomText1);
         startText.text = "Das Kraftwerk bietet die beste Möglichkeit um Fluffcoins zu verdienen";
         yield return new WaitForSeconds(10);
         startText.text = "Es dauert nicht mehr lange bis deine Flufftown den Titel Flufftopia verdient!";
@@ -289,7 +291,7 @@ public class EventManager : MonoBehaviour
         yield return new WaitForSeconds(10);
         startText.text = "Du hast im Shop aber die Möglichkeit sie weiterzubilden, damit das nicht mehr so oft passiert!";
         yield return new WaitForSeconds(10);
-        StartCoroutine(RandomText1());
+        StartCoroutine(randomText1);
 
     }
 
@@ -305,7 +307,7 @@ public class EventManager : MonoBehaviour
                 inputManagerObject.SetActive(false);
                 startText.text = "Danke. Ich brauche deine Hilfe. Du musst etwas für mich tun."; //Y-Antwort von Sweety
                 yield return new WaitForSeconds(7);
-                StartCoroutine(Event3());
+                StartCoroutine(event3);
 
             }
             if (inputN)
@@ -316,7 +318,7 @@ public class EventManager : MonoBehaviour
                 inputManagerObject.SetActive(false);
                 startText.text = "Okay, tut mir leid, ich wollte dich nicht belästigen."; //N-Antwort von Sweety
                 yield return new WaitForSeconds(5);
-                StartCoroutine(RandomText1());
+                StartCoroutine(randomText1);
                 Debug.Log("defdwefwe");
 
             }
@@ -339,7 +341,7 @@ public class EventManager : MonoBehaviour
                 startText.text = "Danke. Ich brauche deine Hilfe. Du musst etwas für mich tun."; //Y-Antwort
                 yield return new WaitForSeconds(7);
                 buyButton8.interactable = true;
-                StartCoroutine(Event3());
+                StartCoroutine(event3);
 
             }
             if (inputN)
@@ -357,7 +359,7 @@ public class EventManager : MonoBehaviour
                 startText.text = "Hi! Die Störung tut mir leid. Ich hoffe wir werden trotzdem gute Freunde!";
                 yield return new WaitForSeconds(10);
                 buyButton8.interactable = true;
-                StartCoroutine(RandomText1());
+                StartCoroutine(randomText1);
 
             }
             yield return new WaitForSeconds(0.1f);
@@ -374,7 +376,7 @@ public class EventManager : MonoBehaviour
         startText.text = "Ich darf dir nicht sagen, wieso, aber mache bitte folgendes:";
         yield return new WaitForSeconds(10);
         startText.text = "Stelle bitte in folgender Reihenfolge neue Arbeiter bei folgenden Gebäuden ein: Zuerst 8 in der Mine, dann 3 beim Limonadenstand und dann 7 bei der Bäckerei.";
-        StartCoroutine(Event3x1());
+        StartCoroutine(event3x1);
         
     }
 

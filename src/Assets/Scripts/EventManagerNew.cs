@@ -172,6 +172,7 @@ public class EventManagerNew : MonoBehaviour
         if (startEventB && !eventBstarted && !eventBplayed)
         {
             eventBstarted = true;
+            StopAllCoroutines();
             shopWindow.SetActive(false);
             altShopWindow.SetActive(true);
             shopButton.GetComponent<Shopbuttonscript>().activateAlt = true;
