@@ -67,6 +67,7 @@ public class MenuTests : Play
         Assert.True(Screen.fullScreen);
 
         SettingsScript settings = Get<SettingsScript>();
+        Obj("sfxSlider").GetComponent<Slider>().value = -5;
         Run("SettingsScript.SetVolumeMusic -20", "SettingsScript.SetVolumeSFX -5");
         Assert.True(settings.musicMixer.GetFloat("MusicVolume", out float music) && music == -20);
         Assert.True(settings.sfxMixer.GetFloat("SFXVolume", out float sfx) && sfx == -5);
@@ -77,7 +78,7 @@ public class MenuTests : Play
         Assert.False(Obj("sfxSlider").GetComponent<Slider>().interactable);
         Run("SettingsScript.MuteMusic true", "SettingsScript.MuteSFX true");
         settings.sfxMixer.GetFloat("SFXVolume", out sfx);
-        Assert.Equal(1, sfx);
+        Assert.Equal(-5, sfx);
         Assert.True(Obj("musicSlider").GetComponent<Slider>().interactable);
 
         Run("SettingsScript.ReturnButton");
@@ -87,7 +88,7 @@ public class MenuTests : Play
     [Fact]
     public void OptionsOpenBesideTheGameAndReturnToStartAfterAReset()
     {
-        Story();
+        Story(5);
         Run("GameMenuScript.StartOptions");
         Assert.Equal("game", PlayerPrefs.GetString("lastLoadedScene"));
         Assert.NotNull(Get<SettingsScript>());
@@ -96,6 +97,7 @@ public class MenuTests : Play
         Run("SettingsScript.ReturnButton");
         Assert.Equal("game", Scene);
         Assert.Null(Engine.objects.Select(o => o.GetComponent<SettingsScript>()).FirstOrDefault(s => s != null));
+        Assert.Equal(5, Get<Click>().gold);
 
         Run("GameMenuScript.StartOptions");
         SettingsScript.reset = true;
@@ -143,13 +145,16 @@ public class MenuTests : Play
         save.goldS = 1234;
         save.event3playedS = true;
         save.workersCountItem2S = 7;
+        save.unlockU3S = true;
+        save.costS = 12;
         Run("GameController.Save");
         Assert.True(File.Exists(file));
         save.goldS = 0;
         save.event3playedS = false;
         save.workersCountItem2S = 0;
+        save.unlockU3S = false;
         Run("GameController.Load");
-        Assert.Equal((1234f, true, 7f), (save.goldS, save.event3playedS, save.workersCountItem2S));
+        Assert.Equal((1234f, true, 7f, true), (save.goldS, save.event3playedS, save.workersCountItem2S, save.unlockU3S));
 
         File.WriteAllText(file, "{ not json");
         save.goldS = 99;
@@ -159,7 +164,7 @@ public class MenuTests : Play
         PlayerPrefs.SetInt("reset", 1);
         Run("GameController.Delete");
         Assert.False(File.Exists(file));
-        Assert.Equal((0f, 1f, false), (save.goldS, save.goldperclickS, save.event3playedS));
+        Assert.Equal((0f, 1f, false, false, 0f), (save.goldS, save.goldperclickS, save.event3playedS, save.unlockU3S, save.costS));
         Assert.Equal(0, PlayerPrefs.GetInt("reset"));
     }
 

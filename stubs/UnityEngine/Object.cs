@@ -137,7 +137,7 @@ namespace UnityEngine
     public class Transform : Component
     {
         public Vector3 position { get; set; }
-        public Vector3 eulerAngles { get; private set; }
+        public Vector3 eulerAngles { get; set; }
 
         // Scenes here are flat: every object is a root, so local and world positions are one.
         public Vector3 localPosition

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: scene loads, carried out by the engine at the end of the frame.
+// Stand-in for the Unity engine: scene loads and unloads, carried out by the engine at the end of the frame.
 namespace UnityEngine.SceneManagement
 {
     public enum LoadSceneMode
@@ -27,6 +27,15 @@ namespace UnityEngine.SceneManagement
         public static void LoadScene(int sceneBuildIndex)
         {
             LoadScene(Engine.buildOrder[sceneBuildIndex]);
+        }
+
+        // The scene's objects go at the end of the frame.
+        public static void UnloadSceneAsync(string sceneName)
+        {
+            foreach (GameObject obj in Engine.objects)
+                if (obj.scene == sceneName)
+                    Object.Destroy(obj);
+            Engine.output.Add("scene: " + sceneName + " unloaded");
         }
 
         public static Scene GetActiveScene()

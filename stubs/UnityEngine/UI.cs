@@ -29,6 +29,7 @@ namespace UnityEngine.UI
 
     public class Slider : Selectable
     {
+        public float value;
     }
 
     public class Toggle : Selectable

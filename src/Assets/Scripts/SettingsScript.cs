@@ -120,7 +120,7 @@ public class SettingsScript : MonoBehaviour
 
         if(musicMuteActive)
         {            
-            musicMixer.SetFloat("MusicVolume", 1);
+            musicMixer.SetFloat("MusicVolume", musicSlider.value);
             musicSlider.interactable = true;
         }
     }
@@ -135,7 +135,7 @@ public class SettingsScript : MonoBehaviour
 
         if(sfxMuteActive)
         {            
-            sfxMixer.SetFloat("SFXVolume", 1);
+            sfxMixer.SetFloat("SFXVolume", sfxSlider.value);
             sfxSlider.interactable = true;
         }
     }
@@ -145,7 +145,14 @@ public class SettingsScript : MonoBehaviour
         if (!reset)
         {
             string lastScene = PlayerPrefs.GetString("lastLoadedScene");
-            SceneManager.LoadScene(lastScene);
+            if (lastScene == SceneManager.GetActiveScene().name)
+            {
+                SceneManager.UnloadSceneAsync("Options");
+            }
+            else
+            {
+                SceneManager.LoadScene(lastScene);
+            }
         }
 
         if (reset)

@@ -233,7 +233,10 @@ public class Switches : MonoBehaviour
 
     public void Input(string input)
     {
-        rightPassword = true;
+        if (input.ToLower() == "22ee")
+        {
+            rightPassword = true;
+        }
     }
 
     private IEnumerator End()
