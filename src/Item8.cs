@@ -88,7 +88,7 @@ public class Item8 : MonoBehaviour
       randomNumber = Random.Range(0, 10);
       if (workersCount >= randomNumber)
       {
-        workersCount -= randomNumber/2;
+        workersCount -= (int)randomNumber/2;
       }
     }
   }

@@ -10,7 +10,7 @@ public class SystemUI : MonoBehaviour
     public Button butPic, butDoc, butMsg, butSet;
     public GameObject conPic, conDoc, conMsg, conSet;
     public Color white, black;
-    public Color gray = new Color(255, 255, 255, 150);
+    public Color gray = new Color(1f, 1f, 1f, 150f / 255f);
 
     // Messages
     public GameObject messagePasswordPanel;

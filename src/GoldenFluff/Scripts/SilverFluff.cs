@@ -15,7 +15,8 @@ public class SilverFluff : MonoBehaviour
 
     private void OnEnable()
     {
-        randomPos = Random.Range(0, 6);
+        randomPos = Random.Range(1, 6);
+        transform.eulerAngles = new Vector3(0f, 0f, 0f);
         StartPositions();
     }
 
