@@ -11,7 +11,7 @@ public class CreditsText : MonoBehaviour
 
   public int currentlyDisplayingText;
 
-  private string[] goatText = {
+  private string[] credits = {
     "Flufftopia\n" +
     "\n" +
     "Idea\n" +
@@ -59,9 +59,9 @@ public class CreditsText : MonoBehaviour
 
   private IEnumerator AnimateText()
   {
-    for (int i = 0; i < (goatText[currentlyDisplayingText].Length + 1); i++)
+    for (int i = 0; i < (credits[currentlyDisplayingText].Length + 1); i++)
     {
-      textBox.text = goatText[currentlyDisplayingText].Substring(0, i);
+      textBox.text = credits[currentlyDisplayingText].Substring(0, i);
       yield return new WaitForSeconds(0.07f);
     }
   }

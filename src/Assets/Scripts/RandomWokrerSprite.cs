@@ -17,12 +17,12 @@ public class RandomWokrerSprite : MonoBehaviour
     public Sprite worker12;
     public Click click;
     public Workers workers;
-    private bool firstWokrer;
+    private bool firstWorker;
     private int randomNumber;
 
     private void Start()
     {
-        if(!firstWokrer)
+        if(!firstWorker)
         {
             randomNumber = UnityEngine.Random.Range(1, 13);
             if (randomNumber == 1)
@@ -74,7 +74,7 @@ public class RandomWokrerSprite : MonoBehaviour
             this.gameObject.GetComponent<Image>().sprite = worker12;
         }
 
-            firstWokrer = true;
+            firstWorker = true;
         }
     }
 }
