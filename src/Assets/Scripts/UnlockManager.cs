@@ -37,7 +37,7 @@ public class UnlockManager : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        //unlocking of buylbanken
+        //unlocking of buy buttons
         if(click.gold >= 1 && !unlock1)
         {
             buybutton1.SetActive(true);
@@ -83,11 +83,11 @@ public class UnlockManager : MonoBehaviour
 
     public void PlaySound()
     {
-        AudioSource audioSourcea = gameObject.AddComponent<AudioSource>();
-        audioSourcea.clip = unlockSound;
-        audioSourcea.outputAudioMixerGroup = mixer;
-        audioSourcea.Play();
-        Destroy(audioSourcea, unlockSound.length);
+        AudioSource audioSource = gameObject.AddComponent<AudioSource>();
+        audioSource.clip = unlockSound;
+        audioSource.outputAudioMixerGroup = mixer;
+        audioSource.Play();
+        Destroy(audioSource, unlockSound.length);
     }
 
     public void PurchasedItem1()
@@ -108,7 +108,7 @@ public class UnlockManager : MonoBehaviour
         {
             click.gold -= cost2;
             purchased2 = true;
-            Destroy(buybutton2.gameObject);
+            Destroy(buybutton2);
             buybutton2.SetActive(false);
             inbakery.SetActive(false);
             bakery.SetActive(true);
@@ -120,7 +120,7 @@ public class UnlockManager : MonoBehaviour
         {
             click.gold -= cost3;
             purchased3 = true;
-            Destroy(buybutton3.gameObject);
+            Destroy(buybutton3);
             buybutton3.SetActive(false);
             inmine.SetActive(false);
             mine.SetActive(true);
@@ -132,7 +132,7 @@ public class UnlockManager : MonoBehaviour
         {
             click.gold -= cost4;
             purchased4 = true;
-            Destroy(buybutton4.gameObject);
+            Destroy(buybutton4);
             buybutton4.SetActive(false);
             inhospital.SetActive(false);
             hospital.SetActive(true);
@@ -144,7 +144,7 @@ public class UnlockManager : MonoBehaviour
         {
             click.gold -= cost5;
             purchased5 = true;
-            Destroy(buybutton5.gameObject);
+            Destroy(buybutton5);
             buybutton5.SetActive(false);
             inbank.SetActive(false);
             bank.SetActive(true);
@@ -156,7 +156,7 @@ public class UnlockManager : MonoBehaviour
         {
             click.gold -= cost6;
             purchased6 = true;
-            Destroy(buybutton6.gameObject);
+            Destroy(buybutton6);
             buybutton6.SetActive(false);
             infactory.SetActive(false);
             factory.SetActive(true);
@@ -168,7 +168,7 @@ public class UnlockManager : MonoBehaviour
         {
             click.gold -= cost7;
             purchased7 = true;
-            Destroy(buybutton7.gameObject);
+            Destroy(buybutton7);
             buybutton7.SetActive(false);
             intower.SetActive(false);
             tower.SetActive(true);
@@ -180,7 +180,7 @@ public class UnlockManager : MonoBehaviour
         {
             click.gold -= cost8;
             purchased8 = true;
-            Destroy(buybutton8.gameObject);
+            Destroy(buybutton8);
             buybutton8.SetActive(false);
             inakw.SetActive(false);
             akw.SetActive(true);
