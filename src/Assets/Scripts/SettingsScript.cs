@@ -30,29 +30,20 @@ public class SettingsScript : MonoBehaviour
         resolution.y = Screen.height;
         if (resolution.x == 1920 && resolution.y == 1080)
         {
-            button1.GetComponent<Button>();
             button1.GetComponent<Image>().sprite = orange;
-            button2.GetComponent<Button>();
             button2.GetComponent<Image>().sprite = white;
-            button3.GetComponent<Button>();
             button3.GetComponent<Image>().sprite = white;
         }
         else if (resolution.x == 1600 && resolution.y == 900)
         {
-            button1.GetComponent<Button>();
             button1.GetComponent<Image>().sprite = white;
-            button2.GetComponent<Button>();
             button2.GetComponent<Image>().sprite = orange;
-            button3.GetComponent<Button>();
             button3.GetComponent<Image>().sprite = white;
         }
         else
         {
-            button1.GetComponent<Button>();
             button1.GetComponent<Image>().sprite = white;
-            button2.GetComponent<Button>();
             button2.GetComponent<Image>().sprite = white;
-            button3.GetComponent<Button>();
             button3.GetComponent<Image>().sprite = orange;
         }
 
@@ -61,11 +52,8 @@ public class SettingsScript : MonoBehaviour
     public void res1920x1080()
     {
         Screen.SetResolution(1920, 1080, false);
-        button1.GetComponent<Button>();
         button1.GetComponent<Image>().sprite = orange;
-        button2.GetComponent<Button>();
         button2.GetComponent<Image>().sprite = white;
-        button3.GetComponent<Button>();
         button3.GetComponent<Image>().sprite = white;
         toggle.GetComponent<Toggle>().isOn = false;
     }
@@ -73,11 +61,8 @@ public class SettingsScript : MonoBehaviour
     public void res1600x900()
     {
         Screen.SetResolution(1600, 900, false);
-        button1.GetComponent<Button>();
         button1.GetComponent<Image>().sprite = white;
-        button2.GetComponent<Button>();
         button2.GetComponent<Image>().sprite = orange;
-        button3.GetComponent<Button>();
         button3.GetComponent<Image>().sprite = white;
         toggle.GetComponent<Toggle>().isOn = false;
     }
@@ -85,11 +70,8 @@ public class SettingsScript : MonoBehaviour
     public void res1280x720()
     {
         Screen.SetResolution(1280, 720, false);
-        button1.GetComponent<Button>();
         button1.GetComponent<Image>().sprite = white;
-        button2.GetComponent<Button>();
         button2.GetComponent<Image>().sprite = white;
-        button3.GetComponent<Button>();
         button3.GetComponent<Image>().sprite = orange;
         toggle.GetComponent<Toggle>().isOn = false;
     }

@@ -27,8 +27,6 @@ public class SilverFluff : MonoBehaviour
 
     IEnumerator SilverFluffFunction()
     {
-        int gold = Mathf.RoundToInt(click.gold);
-
         if (eventMan.event1played && !eventMan.event2played)
         {
             bonus = Random.Range(100, 190);
